@@ -98,10 +98,9 @@ public static class Config
             return achievementMoneyWin[0];
         }
 
-        // k is at most 6, which reads index 5 from a five-element array, so a score of 100000 or
-        // more throws IndexOutOfRangeException. The same holds for GetMoneyLose and
-        // GetAchievement.
-        return achievementMoneyWin[k-1];
+        // k is at most 6, one more than the five entries, so a score of 100000 or more takes the
+        // last entry. The same holds for GetMoneyLose and GetAchievement.
+        return achievementMoneyWin[Math.Min(k - 1, achievementMoneyWin.Length - 1)];
     }
     public static int GetMoneyLose(int score)
     {
@@ -123,7 +122,7 @@ public static class Config
             return achievementMoneyLose[0];
         }
 
-        return achievementMoneyLose[k - 1];
+        return achievementMoneyLose[Math.Min(k - 1, achievementMoneyLose.Length - 1)];
     }
 
     public static int GetAchievement(int score)
@@ -146,7 +145,7 @@ public static class Config
             return levelAchievement[0];
         }
 
-        return levelAchievement[k - 1];
+        return levelAchievement[Math.Min(k - 1, levelAchievement.Length - 1)];
     }
 
 }

@@ -9,11 +9,14 @@ public class DataStorgeApi : MonoBehaviour
 {
 	public static DataStorgeApi _DataStorgeApi;
 
+	// ChangeItem hands type 1 to Shop.AddItem and type 2 to Shop.AddToken.
+	public enum ItemType { Watch = 1, Token = 2 }
+
 
 	public string textTest;
 	string error;
 
-	void Start ()
+	void Awake ()
 	{
 		_DataStorgeApi = this;
 	}
@@ -197,6 +200,8 @@ public class DataStorgeApi : MonoBehaviour
 			
 				Debug.Log(PlayerPrefs.GetString ("username").ToString());
 				GUIManager.guiManager._GUIWindow = GUIWindow.LobbyWindow;
+				NetworkForntEnd._NetworkForntEnd.InitStart ();
+				NetworkForntEnd._NetworkForntEnd.Connect ();
 				UIPopup.Popup.ShowPopup(PopType.Loading,Language.language.GetText("Connecting"),"Connecting");
 
 
@@ -241,6 +246,8 @@ public class DataStorgeApi : MonoBehaviour
 			PlayerPrefs.SetInt("login",1);
 			PlayerPrefs.SetString ("username",username );
 			GUIManager.guiManager._GUIWindow = GUIWindow.LobbyWindow;
+			NetworkForntEnd._NetworkForntEnd.InitStart ();
+			NetworkForntEnd._NetworkForntEnd.Connect ();
 			UIPopup.Popup.ShowPopup(PopType.Loading,Language.language.GetText("Connecting"),"Connecting");
 
 
@@ -377,7 +384,7 @@ public class DataStorgeApi : MonoBehaviour
 			WWWForm data = new WWWForm ();
 			data.AddField ("APP_key", Config.authenticationDataStorage);
 			data.AddField ("gameKEY", Config.gameKeyDataStorage);
-		data.AddField("username","Wwww");
+		data.AddField("username",PlayerPrefs.GetString("username"));
 
 			WWW _www = new WWW (Config.urlDataStorage + "api/getfriendsboard", data);
 

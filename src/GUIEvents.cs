@@ -30,6 +30,9 @@ public class GUIEvents : MonoBehaviour
 		NotificationCenter.DefaultCenter.AddObserver(this, "OnMouseUpButton");
 		NotificationCenter.DefaultCenter.AddObserver(this, "OnMouseOverButton");
         isRegister = false;
+        // A completed coin pack adds its ValueList coins to the account.
+        Unibiller.Initialise();
+        Unibiller.onPurchaseComplete += item => DataStorgeApi._DataStorgeApi.StartCoroutine(DataStorgeApi._DataStorgeApi.ChangeMoney(ValueList[item.Id]));
         // Only the second pair of scales remains, which leaves login enlarged at 1.2 and register
         // shrunk to 0.6 on start.
         register.transform.localScale = new Vector3(0.8f, 0.8f, 1f);

@@ -103,7 +103,7 @@ public class InRoom : MonoBehaviour {
         if (NetworkForntEnd._NetworkForntEnd.GameInstance.CurrentRoom.PlayerCount == 2)
         {
             bool flag = false;
-            foreach (Player p in NetworkForntEnd._NetworkForntEnd.GameInstance.CurrentRoom.Players.Values)
+            foreach (ExitGames.Client.Photon.LoadBalancing.Player p in NetworkForntEnd._NetworkForntEnd.GameInstance.CurrentRoom.Players.Values)
             {
                 if (p.AllProperties[PlayerKeys.PlayerState.ToString()].ToString() != "2")
                 {
@@ -130,7 +130,7 @@ public class InRoom : MonoBehaviour {
         add1.gameObject.SetActive(false); add2.gameObject.SetActive(false);
         player2State.enabled = false; player1State.enabled = false;
         bool flag2 = false;
-        foreach (Player p in NetworkForntEnd._NetworkForntEnd.GameInstance.CurrentRoom.Players.Values)
+        foreach (ExitGames.Client.Photon.LoadBalancing.Player p in NetworkForntEnd._NetworkForntEnd.GameInstance.CurrentRoom.Players.Values)
         {
             if (p.IsMasterClient)
             {
@@ -381,7 +381,7 @@ public class InRoom : MonoBehaviour {
     /// </summary>
     bool CheckToken(int token)
     {
-        foreach (Player p in NetworkForntEnd._NetworkForntEnd.GameInstance.CurrentRoom.Players.Values)
+        foreach (ExitGames.Client.Photon.LoadBalancing.Player p in NetworkForntEnd._NetworkForntEnd.GameInstance.CurrentRoom.Players.Values)
         {
             if (!p.IsLocal)
             {

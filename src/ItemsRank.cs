@@ -33,8 +33,7 @@ public class ItemsRank : MonoBehaviour {
     }
 	
 	/// <summary>
-	/// This repeats the Awake check so rank or money changes show when the item is re-enabled. The
-	/// last branch never sets Active, so an item disabled earlier stays disabled.
+	/// This repeats the Awake check so rank or money changes show when the item is re-enabled.
 	/// </summary>
 	void OnEnable() {
 
@@ -51,6 +50,7 @@ public class ItemsRank : MonoBehaviour {
         else
         {
             _spriteRenderer.enabled = false;
+            button._ButtonState = ButtonState.Active;
         }
 	}
 

@@ -6,6 +6,10 @@ public class UIScrollingFriendsRequest : UIScrolling {
 		base.Start();
 	}
 	
+	void OnEnable () {
+		DataStorgeApi._DataStorgeApi.StartCoroutine(DataStorgeApi._DataStorgeApi.Getrequests(PlayerPrefs.GetString("username")));
+	}
+
 	// Update is called once per frame
 	void Update () {
 		base.Update();

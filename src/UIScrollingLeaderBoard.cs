@@ -23,7 +23,8 @@ public class UIScrollingLeaderBoard : UIScrolling {
 		// The rank shown is the list position plus 1.
 		GUI.Label(new Rect(rowRect.x + 35,rowRect.y,rowRect.width,rowRect.height),(index+1).ToString(),"scrollingItemActive");
 		GUI.Label(new Rect(rowRect.x + 185,rowRect.y,rowRect.width,rowRect.height),Config._LeaderBoard[index].Name,"scrollingItemActive");
-		// Every row uses Ranks[5], so Ranks needs at least six textures.
-		GUI.DrawTexture(new Rect(rowRect.x +525,rowRect.y,Ranks[5].width,Ranks[5].height),Ranks[5]);
+		// Each row shows its own player's rank, so Ranks needs a texture for every rank.
+		Texture2D rank = Ranks[Config.GetRanks(Config._LeaderBoard[index].Score)];
+		GUI.DrawTexture(new Rect(rowRect.x +525,rowRect.y,rank.width,rank.height),rank);
 	}
 }

@@ -1,0 +1,6 @@
+// The value indexes Language's texts and sprites.
+public enum GameLanguage
+{
+	English = 0,
+	Arabic = 1
+}

@@ -1,0 +1,11 @@
+public enum PopType
+{
+	Warning,
+	YesNo,
+	Loading,
+	SelectionModeGame,
+	CreateRoom,
+	EnterPassword,
+	ADDFriend,
+	ADS
+}
