@@ -65,7 +65,12 @@ public class Driver
                     break;
                 }
             case "press":
-                GUI.Press(arg);
+                {
+                    // LABEL#N presses the Nth button drawn with that text or style.
+                    int hash = arg.LastIndexOf('#');
+                    if (hash > 0 && int.TryParse(arg.Substring(hash + 1), out int nth)) GUI.Press(arg.Substring(0, hash), nth);
+                    else GUI.Press(arg);
+                }
                 Frame();
                 if (!GUI.pressTaken) output.WriteLine("no button " + arg);
                 break;
@@ -90,6 +95,8 @@ public class Driver
         return true;
     }
 
+    static string Name(GameObject g) => (g.transform.parent != null ? g.transform.parent.name + "/" : "") + g.name;
+
     /// <summary>The open window, the popup, what IMGUI drew last, the texts, the board and the saved data.</summary>
     public string Screen()
     {
@@ -100,9 +107,12 @@ public class Driver
         s.AppendLine("gui: " + string.Join(" | ", GUI.drawn.Distinct()));
         s.AppendLine("texts: " + string.Join(" | ", Engine.ActiveObjects
             .Select(g => (g, mesh: g.GetComponent<TextMesh>())).Where(x => x.mesh != null && x.mesh.text != "")
-            .Select(x => (x.g.transform.parent != null ? x.g.transform.parent.name + "/" : "") + x.g.name + ": " + x.mesh.text.Replace("\n", " / "))));
-        if (GUIManager.guiManager._GUIWindow == GUIWindow.ResultWindow)
-            s.AppendLine("result: " + Result._Result._spriteRenderer.sprite);
+            .Select(x => Name(x.g) + ": " + x.mesh.text.Replace("\n", " / "))));
+        // Sprites that differ from their object's own (a button's), pieces left out: the board shows them.
+        s.AppendLine("sprites: " + string.Join(" | ", Engine.ActiveObjects
+            .Select(g => (g, r: g.GetComponent<SpriteRenderer>()))
+            .Where(x => x.r != null && x.r.enabled && x.r.sprite != null && x.r.sprite.name != x.g.name && x.g.tag != "Token")
+            .Select(x => Name(x.g) + "=" + x.r.sprite.name)));
         if (GUIManager.guiManager._GUIWindow == GUIWindow.GameWindow)
             s.AppendLine("characters: " + string.Join(" | ", new[] { Game._Game.player1, Game._Game.player2 }
                 .Select(p => p.name + " " + p.GetComponent<SkeletonAnimation>().animationName + " " + p.GetComponent<SkeletonAnimation>().skeletonDataAsset)));

@@ -300,6 +300,7 @@ public static class Scene
             numbers.number1 = Sprite(Obj("Digit1", numbers.transform), null);
             numbers.number2 = Sprite(Obj("Digit2", numbers.transform), null);
             uiLevel.uiNumbers = numbers;
+            pagination.levels[i] = uiLevel;
         }
         pagination.buttonLeft = MessageButton("Left", levels.transform, pages, "MoveIndexLeft");
         pagination.buttonRight = MessageButton("Right", levels.transform, pages, "MoveIndexRight");

@@ -127,7 +127,6 @@ public class InRoom : MonoBehaviour {
         {
             startGame.GetComponent<SpriteRenderer>().enabled = false;
         }
-        add1.gameObject.SetActive(false); add2.gameObject.SetActive(false);
         player2State.enabled = false; player1State.enabled = false;
         bool flag2 = false;
         foreach (ExitGames.Client.Photon.LoadBalancing.Player p in NetworkForntEnd._NetworkForntEnd.GameInstance.CurrentRoom.Players.Values)
@@ -214,8 +213,11 @@ public class InRoom : MonoBehaviour {
 
         // With no non-master player in the room, the second slot is cleared and shows a waiting
         // label.
+        // Each add button is set once a frame: turning it off and on again would stop the
+        // button's click animation before its message is sent.
         if (!flag2)
         {
+            add2.gameObject.SetActive(false);
             player2Character.GetComponent<SpriteRenderer>().sprite = null;
             player2Token.GetComponent<SpriteRenderer>().sprite = null;
             username2.text = "Waiting ....";

@@ -70,6 +70,7 @@ namespace StandIn
             }
             var bytes = Encoding.UTF8.GetBytes(answer ?? "not found");
             context.Response.ContentType = "text/plain; charset=utf-8";
+            context.Response.ContentLength64 = bytes.Length;
             context.Response.OutputStream.Write(bytes, 0, bytes.Length);
             context.Response.Close();
         }

@@ -26,6 +26,11 @@ namespace UnityEngine
         /// <summary>Clears the scene and the clock, as a new play session would.</summary>
         public static void Reset()
         {
+            foreach (var g in objects)
+            {
+                g.destroyed = true;
+                foreach (var c in g.components) c.destroyed = true;
+            }
             objects.Clear(); behaviours.Clear(); routines.Clear(); invokes.Clear(); doomed.Clear(); creation.Clear();
             ExecutionOrder.Clear();
             suspended = 0;

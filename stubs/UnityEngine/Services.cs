@@ -58,10 +58,12 @@ namespace UnityEngine
         public static List<string> drawn = new List<string>();
         static List<string> drawing = new List<string>();
         static string pressed;
+        static int pressCount;
         /// <summary>True once the pending press has found its button.</summary>
         public static bool pressTaken;
 
-        public static void Press(string label) { pressed = label; pressTaken = false; }
+        /// <summary>Presses the nth button (from 1) drawn with that text or style in the next OnGUI.</summary>
+        public static void Press(string label, int nth = 1) { pressed = label; pressCount = nth; pressTaken = false; }
         internal static void Reset() { drawn = new List<string>(); drawing = new List<string>(); pressed = null; skin = null; }
         internal static void BeginFrame() => drawing = new List<string>();
         internal static void EndFrame() { drawn = drawing; pressed = null; }
@@ -72,7 +74,7 @@ namespace UnityEngine
         public static bool Button(Rect position, string text, GUIStyle style)
         {
             drawing.Add("button: " + (string.IsNullOrEmpty(text) ? style?.name : text + " (" + style?.name + ")"));
-            if (pressed == null || (pressed != text && pressed != style?.name)) return false;
+            if (pressed == null || (pressed != text && pressed != style?.name) || --pressCount > 0) return false;
             pressed = null;
             pressTaken = true;
             return true;
