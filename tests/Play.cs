@@ -74,7 +74,11 @@ public sealed class Play : IDisposable
         }
         // A new play session: the game's statics as they start, then the scene.
         NetworkForntEnd._NetworkForntEnd?.GameInstance?.Disconnect();
-        foreach (var type in typeof(Game).Assembly.GetTypes()) type.TypeInitializer?.Invoke(null, null);
+        Config._LeaderBoard.Clear();
+        Config._Friends.Clear();
+        Config._FriendsRequest = null;
+        Config._GameMode = GameMode.SinglePlayer;
+        Config._GameTrun = 1;
         Scene.Build(Server.Url);
         driver.Frame();
     }
