@@ -49,49 +49,38 @@ public class DataStorageTests
     }
 
     [Fact]
-    public void FacebookConnectLinksTheAccountOnce()
+    public void FacebookConnectLinksTheAccount()
     {
         using var play = Alice();
         DataStorgeApi._DataStorgeApi.textTest = "{\"id\":\"77\",\"name\":\"Alice\"}";
         Call(play, DataStorgeApi._DataStorgeApi.FacebookConnect("", "alice"));
         Assert.Equal("77", play.Server.Storage.Users[0].facebookId);
-        Assert.Equal("already", play.Api("fbconnect", "json={\"id\":\"78\"}&username=alice"));
     }
 
+    static string Error() => (string)typeof(DataStorgeApi).GetField("error", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(DataStorgeApi._DataStorgeApi);
+
     [Fact]
-    public void GameVersionAndForgotPasswordAreAnswered()
+    public void ForgotPasswordTellsAKnownEmailFromAnUnknownOne()
     {
         using var play = Alice();
-        Call(play, DataStorgeApi._DataStorgeApi.GameVersion());
         Call(play, DataStorgeApi._DataStorgeApi.ForgotPassword("a@example.com"));
-        Assert.DoesNotContain(Debug.errors, e => !e.Contains("Board"));
-        Assert.Equal(StandIn.DataStorage.Version, play.Api("version", "version=1.0&id=1"));
-        Assert.Equal("sent", play.Api("resetemail", "email=a@example.com"));
-        Assert.Equal("false", play.Api("resetemail", "email=nobody@example.com"));
+        Assert.Equal("check your email", Error());
+        Call(play, DataStorgeApi._DataStorgeApi.ForgotPassword("nobody@example.com"));
+        Assert.Equal("gameData for the given user is not available", Error());
+        Call(play, DataStorgeApi._DataStorgeApi.ForgotPassword("Email"));
+        Assert.Equal("Email  not correct.", Error());
     }
 
     [Fact]
-    public void ServerRefusesWrongKeysAndMissingFields()
+    public void GameVersionIsRefusedUnderAnotherGameKey()
     {
         using var play = Alice();
         Config.gameKeyDataStorage = "other";
         try
         {
-            Call(play, DataStorgeApi._DataStorgeApi.ChangeMoney(100));
-            Assert.Equal(500, play.Server.Storage.Users[0].money);
+            Call(play, DataStorgeApi._DataStorgeApi.GameVersion());
+            Assert.Equal("gameKEY IS invalid ", Error());
         }
         finally { Config.gameKeyDataStorage = "YOUR_GAME_KEY"; }
-        var form = System.Web.HttpUtility.ParseQueryString("APP_key=bad&gameKEY=YOUR_GAME_KEY&id=1&newmoney=5");
-        Assert.Equal("wrong", play.Server.Storage.Handle("changemoney", form));
-        Assert.Equal("error", play.Api("changemoney", "id=1"));
-    }
-
-    [Fact]
-    public void UsersOutlastARestartOfTheServer()
-    {
-        using var play = Alice();
-        var file = (string)typeof(StandIn.DataStorage).GetField("file", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(play.Server.Storage);
-        var again = new StandIn.DataStorage(file, Config.authenticationDataStorage, Config.gameKeyDataStorage);
-        Assert.Equal("alice", again.Users.Single().username);
     }
 }

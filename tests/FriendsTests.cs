@@ -47,7 +47,8 @@ public class FriendsTests
         Assert.Equal("Friend request rejected.", Popup());
         Assert.Empty(User(play, "alice").requests);
         Assert.Empty(User(play, "dave").friends);
-        Assert.Equal("alreadyfriends", play.Api("friendrequest", "from=alice&to=carol"));
+        play.Run("press OK", "click FADDFriend", "press popupTextbox", "type carol", "press popupADD");
+        Assert.Equal("You are friends already.", Popup());
     }
 
     [Fact]

@@ -157,6 +157,11 @@ public class OnlineTests
             var move = Assert.Single(bob.Events).Content;
             Assert.Equal((3, 0, 1), ((int)move["column"], (int)move["row"], (int)move["team"]));
             Assert.Equal("2", bob.CurrentRoom.CustomProperties["PlayerTurn"]);
+            // The moods follow the turn; the faces are the players' tokens.
+            play.Run("wait 0.1");
+            Assert.Equal("stand", Play.Find("Player1").GetComponent<SkeletonAnimation>().animationName);
+            Assert.Equal("happy 1", Play.Find("Player2").GetComponent<SkeletonAnimation>().animationName);
+            Assert.Equal("token face 4", Play.Find("Team2Shape").transform.GetChild(0).GetComponent<SkeletonAnimation>().skeletonDataAsset.name);
 
             bob.SendMove(3, 1, 2, 4);
             bob.CurrentRoom.SetCustomProperties(new Hashtable { ["PlayerTurn"] = "1" });
