@@ -148,6 +148,7 @@ public class AnimationControll : MonoBehaviour {
     public void SetCharacter(int index)
     {
         mainChacacter = GetComponent<SkeletonAnimation>();
+        myChacacter = index;
 				// The index must be within chacactersAnimation. mainChacacter is fetched again
 				// here because this can be called before Start.
 				mainChacacter.skeletonDataAsset = chacactersAnimation[index];

@@ -89,6 +89,8 @@ public class SinglePlayerTests
         Assert.Equal("def", skeleton.skin);
         Assert.Equal("glass", skeleton.attachments["glass"]);
         Assert.Null(skeleton.attachments["watsh"]);
+        // Character 1's own default shoes.
+        Assert.Equal("def shoz", skeleton.attachments["L shoz"]);
         Assert.Equal("happy 1", Play.Find("Player1").GetComponent<SkeletonAnimation>().animationName);
     }
 }
