@@ -7,6 +7,7 @@ public class FriendsTests
 {
     static string Popup() => UIPopup.Popup.active ? UIPopup.Popup._Message : null;
     static StandIn.User User(Play play, string name) => play.Server.Storage.Users.Single(u => u.username == name);
+    static void AddFriend(Play play, string name) => play.Run("click FADDFriend", "press popupTextbox", "type " + name, "press popupADD");
 
     [Fact]
     public void AddAFriendByNameAndARepeatedRequestWarns()
@@ -14,14 +15,16 @@ public class FriendsTests
         using var play = new Play();
         play.Api("signup", "username=bob&password=secret&email=b@example.com");
         play.Register("alice");
-        const string add = "click LFriends|click FADDFriend|press popupTextbox|type {0}|press popupADD";
-        play.Run(string.Format(add, "bob").Split('|'));
+        play.Run("click LFriends");
+        AddFriend(play, "bob");
         Assert.Equal("Friend request sent.", Popup());
         Assert.Equal(new[] { "alice" }, User(play, "bob").requests);
 
-        play.Run("press OK", "click FADDFriend", "press popupTextbox", "type bob", "press popupADD");
+        play.Run("press OK");
+        AddFriend(play, "bob");
         Assert.Equal("The request was sent already.", Popup());
-        play.Run("press OK", "click FADDFriend", "press popupTextbox", "type nobody", "press popupADD");
+        play.Run("press OK");
+        AddFriend(play, "nobody");
         Assert.Equal("There is no such player.", Popup());
     }
 
@@ -47,7 +50,8 @@ public class FriendsTests
         Assert.Equal("Friend request rejected.", Popup());
         Assert.Empty(User(play, "alice").requests);
         Assert.Empty(User(play, "dave").friends);
-        play.Run("press OK", "click FADDFriend", "press popupTextbox", "type carol", "press popupADD");
+        play.Run("press OK");
+        AddFriend(play, "carol");
         Assert.Equal("You are friends already.", Popup());
     }
 
