@@ -291,14 +291,16 @@ namespace UnityEngine
             Time.deltaTime = deltaTime;
             Time.time += deltaTime;
             Time.frameCount++;
-            foreach (var b in Sorted(behaviours.Where(b => b.live && !b.started)))
+            // Sorted once a frame; each pass takes the behaviours that qualify as it begins.
+            var ordered = Sorted(behaviours);
+            foreach (var b in ordered.Where(b => b.live && !b.started).ToList())
                 if (b.live && !b.started) { b.started = true; Call(b, "Start"); }
-            foreach (var b in Sorted(behaviours.Where(b => b.live && b.started)))
+            foreach (var b in ordered.Where(b => b.live && b.started).ToList())
                 if (b.live) Call(b, "Update");
             RunInvokes();
             RunCoroutines(false);
             GUI.BeginFrame();
-            foreach (var b in Sorted(behaviours.Where(b => b.live && b.started)))
+            foreach (var b in ordered.Where(b => b.live && b.started).ToList())
                 if (b.live) Call(b, "OnGUI");
             GUI.EndFrame();
             RunCoroutines(true);
