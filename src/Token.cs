@@ -10,6 +10,12 @@ public class Token : MonoBehaviour
 	public int row;
 	public float rowHeight = 1f;
 
+	// The slot's column is its place in Game._Token.
+	int Column
+	{
+		get { return System.Array.IndexOf(Game._Game._Token, this); }
+	}
+
 	public void CreateToken(Team team, int token)
 	{
 		if (row >= 6)
@@ -24,7 +30,7 @@ public class Token : MonoBehaviour
 
 		if (Config._GameMode == GameMode.Multiplayer)
 		{
-			NetworkForntEnd._NetworkForntEnd.GameInstance.SendMove(System.Array.IndexOf(Game._Game._Token, this), row - 1, (int)team, token);
+			NetworkForntEnd._NetworkForntEnd.GameInstance.SendMove(Column, row - 1, (int)team, token);
 			Hashtable roomPropToSet = new Hashtable();
 			roomPropToSet.Add(RoomKeys.PlayerTurn.ToString(), team == Team.Team1 ? "2" : "1");
 			NetworkForntEnd._NetworkForntEnd.GameInstance.CurrentRoom.SetCustomProperties(roomPropToSet);
@@ -45,7 +51,7 @@ public class Token : MonoBehaviour
 
 	void PlacePiece(Team team, int atRow, int token)
 	{
-		Game.matrix[System.Array.IndexOf(Game._Game._Token, this), atRow] = team == Team.Team1 ? Player.RIGHT_PLAYER : Player.LEFT_PLAYER;
+		Game.matrix[Column, atRow] = team == Team.Team1 ? Player.RIGHT_PLAYER : Player.LEFT_PLAYER;
 
 		// The piece shows the team's token sprite; Game.Rest destroys it by its tag.
 		Dragable shape = team == Team.Team1 ? Game._Game.team1Shape : Game._Game.team2Shape;
