@@ -46,7 +46,10 @@ public class Driver
             case "": return true;
             case "quit": return false;
             case "show": output.Write(Screen()); return true;
-            case "wait": Frames(float.Parse(arg, CultureInfo.InvariantCulture)); return true;
+            case "wait":
+                if (!float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) { output.WriteLine("not a number " + arg); return true; }
+                Frames(seconds);
+                return true;
             case "click":
                 {
                     var target = Engine.ActiveObjects.FirstOrDefault(g => g.name == arg);
@@ -79,13 +82,16 @@ public class Driver
                     var team = Config._GameMode == GameMode.Multiplayer && !NetworkForntEnd._NetworkForntEnd.GameInstance.LocalPlayer.IsMasterClient ? Team.Team2 : Team.Team1;
                     var shape = team == Team.Team1 ? Game._Game.team1Shape : Game._Game.team2Shape;
                     if (!shape.gameObject.activeInHierarchy) { output.WriteLine("no piece to drag"); return true; }
+                    if (!int.TryParse(arg, out int column)) { output.WriteLine("not a number " + arg); return true; }
+                    if (column < 0 || column >= Game._Game._Token.Length) { output.WriteLine("no column " + arg); return true; }
                     shape.SendMessage("OnMouseDown");
-                    shape.SendMessage("OnTriggerEnter2D", Game._Game._Token[int.Parse(arg)].GetComponent<Collider2D>());
+                    shape.SendMessage("OnTriggerEnter2D", Game._Game._Token[column].GetComponent<Collider2D>());
                     shape.SendMessage("OnMouseUp");
                     break;
                 }
             case "key":
-                Input.PressKey(Enum.Parse<KeyCode>(arg, true));
+                if (!Enum.TryParse(arg, true, out KeyCode key) || !Enum.IsDefined(key)) { output.WriteLine("no key " + arg); return true; }
+                Input.PressKey(key);
                 break;
             default:
                 output.WriteLine("unknown command " + command);

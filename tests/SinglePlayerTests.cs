@@ -57,6 +57,17 @@ public class SinglePlayerTests
     }
 
     [Fact]
+    public void BadDropIsRefusedAndLeavesBoardAndTurn()
+    {
+        using var play = Start();
+        Assert.Equal("no column 7\nnot a number x\n", play.Run("drop 7", "drop x").Replace("\r", ""));
+        Assert.Equal(1, Config._GameTrun);
+        Assert.All(Game.matrix.Cast<char>(), c => Assert.Equal('N', c));
+        play.Run("drop 3");
+        Assert.Equal('R', Game.matrix[3, 0]);
+    }
+
+    [Fact]
     public void FullBoardReturnsToTheMainWindow()
     {
         using var play = Start();
