@@ -4,8 +4,6 @@ using Xunit;
 // Jobs 3 to 5: register, log in, Facebook, log out.
 public class AccountTests
 {
-    static string Popup() => UIPopup.Popup.active ? UIPopup.Popup._Message : null;
-
     [Fact]
     public void SignUpLandsInTheLobbyUnderTheNewName()
     {
@@ -18,7 +16,7 @@ public class AccountTests
         var client = NetworkForntEnd._NetworkForntEnd.GameInstance;
         Assert.Equal("alice", client.UserId);
         Assert.Equal("alice", client.LocalPlayer.CustomProperties["PlayerName"]);
-        Assert.Null(Popup());
+        Assert.Null(Play.Popup());
     }
 
     [Theory]
@@ -28,10 +26,8 @@ public class AccountTests
     public void SignUpChecksTheFormBeforeTheServer(string email, string name, string confirm, string warning)
     {
         using var play = new Play();
-        play.Run("click Play", "press MultiPlayer", "click RWRegister", "wait 0.5",
-            "click email", "type " + email, "click username", "type " + name,
-            "click password", "type secret", "click confrimPassword", "type " + confirm, "click RWSubmit");
-        Assert.Equal(warning, Popup());
+        play.Register(name, "secret", email, confirm);
+        Assert.Equal(warning, Play.Popup());
         Assert.Empty(play.Server.Storage.Users);
     }
 
@@ -39,9 +35,9 @@ public class AccountTests
     public void SignUpWithATakenNameWarns()
     {
         using var play = new Play();
-        play.Api("signup", "username=alice&password=x&email=x@example.com");
+        play.SignUp("alice", "x");
         play.Register("alice");
-        Assert.Equal("That username is taken.", Popup());
+        Assert.Equal("That username is taken.", Play.Popup());
         Assert.Equal(GUIWindow.RegistrationWindow, GUIManager.guiManager._GUIWindow);
     }
 
@@ -49,9 +45,9 @@ public class AccountTests
     public void LogInWarnsOnAWrongPasswordThenEntersTheLobby()
     {
         using var play = new Play();
-        play.Api("signup", "username=alice&password=secret&email=a@example.com");
+        play.SignUp("alice");
         play.Run("click Play", "press MultiPlayer", "click username", "type alice", "click password", "type wrong", "click RWSubmit");
-        Assert.Equal("Wrong username or password.", Popup());
+        Assert.Equal("Wrong username or password.", Play.Popup());
         Assert.Equal("", PlayerPrefs.GetString("username"));
 
         play.Run("press OK", "click password", "type secret", "click RWSubmit");

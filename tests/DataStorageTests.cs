@@ -15,7 +15,7 @@ public class DataStorageTests
     static Play Alice()
     {
         var play = new Play();
-        play.Api("signup", "username=alice&password=secret&email=a@example.com");
+        play.SignUp("alice");
         play.Restart("alice");
         return play;
     }
@@ -41,7 +41,7 @@ public class DataStorageTests
     public void BoardFListsEveryUserByScore()
     {
         using var play = Alice();
-        play.Api("signup", "username=bob&password=x&email=b@example.com");
+        play.SignUp("bob", "x");
         play.Server.Storage.Users[1].score = 30;
         Config._LeaderBoard.Clear();
         Call(play, DataStorgeApi._DataStorgeApi.BoardF());
@@ -63,7 +63,7 @@ public class DataStorageTests
     public void ForgotPasswordTellsAKnownEmailFromAnUnknownOne()
     {
         using var play = Alice();
-        Call(play, DataStorgeApi._DataStorgeApi.ForgotPassword("a@example.com"));
+        Call(play, DataStorgeApi._DataStorgeApi.ForgotPassword("alice@example.com"));
         Assert.Equal("check your email", Error());
         Call(play, DataStorgeApi._DataStorgeApi.ForgotPassword("nobody@example.com"));
         Assert.Equal("gameData for the given user is not available", Error());

@@ -1,31 +1,35 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
 // Jobs 9 and 10: friends, requests and the leaderboard.
 public class FriendsTests
 {
-    static string Popup() => UIPopup.Popup.active ? UIPopup.Popup._Message : null;
-    static StandIn.User User(Play play, string name) => play.Server.Storage.Users.Single(u => u.username == name);
+    /// <summary>name's request to alice, accepted, made straight on the server.</summary>
+    static void BefriendAlice(Play play, string name)
+    {
+        play.Api("friendrequest", "from=" + name + "&to=alice");
+        play.Api("friendrequestreply", "from=" + name + "&to=alice&value=accept");
+    }
+
     static void AddFriend(Play play, string name) => play.Run("click FADDFriend", "press popupTextbox", "type " + name, "press popupADD");
 
     [Fact]
     public void AddAFriendByNameAndARepeatedRequestWarns()
     {
         using var play = new Play();
-        play.Api("signup", "username=bob&password=secret&email=b@example.com");
+        play.SignUp("bob");
         play.Register("alice");
         play.Run("click LFriends");
         AddFriend(play, "bob");
-        Assert.Equal("Friend request sent.", Popup());
-        Assert.Equal(new[] { "alice" }, User(play, "bob").requests);
+        Assert.Equal("Friend request sent.", Play.Popup());
+        Assert.Equal(new[] { "alice" }, play.User("bob").requests);
 
         play.Run("press OK");
         AddFriend(play, "bob");
-        Assert.Equal("The request was sent already.", Popup());
+        Assert.Equal("The request was sent already.", Play.Popup());
         play.Run("press OK");
         AddFriend(play, "nobody");
-        Assert.Equal("There is no such player.", Popup());
+        Assert.Equal("There is no such player.", Play.Popup());
     }
 
     [Fact]
@@ -35,24 +39,24 @@ public class FriendsTests
         play.Register("alice");
         foreach (var name in new[] { "carol", "dave" })
         {
-            play.Api("signup", "username=" + name + "&password=x&email=" + name + "@example.com");
+            play.SignUp(name, "x");
             play.Api("friendrequest", "from=" + name + "&to=alice");
         }
         play.Run("click LFriends");
         Assert.Equal(new[] { "carol", "dave" }, Config._FriendsRequest);
 
         play.Run("press friendYes");
-        Assert.Equal("Friend request accepted.", Popup());
-        Assert.Equal(new[] { "alice" }, User(play, "carol").friends);
+        Assert.Equal("Friend request accepted.", Play.Popup());
+        Assert.Equal(new[] { "alice" }, play.User("carol").friends);
         Assert.Equal("carol", Assert.Single(Config._Friends).Name);
 
         play.Run("press OK", "press friendX#2");
-        Assert.Equal("Friend request rejected.", Popup());
-        Assert.Empty(User(play, "alice").requests);
-        Assert.Empty(User(play, "dave").friends);
+        Assert.Equal("Friend request rejected.", Play.Popup());
+        Assert.Empty(play.User("alice").requests);
+        Assert.Empty(play.User("dave").friends);
         play.Run("press OK");
         AddFriend(play, "carol");
-        Assert.Equal("You are friends already.", Popup());
+        Assert.Equal("You are friends already.", Play.Popup());
     }
 
     [Fact]
@@ -61,8 +65,7 @@ public class FriendsTests
         using var play = new Play();
         play.Register("alice");
         var bob = Other.Connect(play, "bob");
-        play.Api("friendrequest", "from=bob&to=alice");
-        play.Api("friendrequestreply", "from=bob&to=alice&value=accept");
+        BefriendAlice(play, "bob");
         bob.CreateRoom("Bobs");
         play.Run("click LobbyLogout", "click Play", "press MultiPlayer", "wait 0.2", "click LFriends", "wait 1.5");
         Assert.Contains("label: bob | button: scorllFriendsJoin", play.Screen());
@@ -78,13 +81,11 @@ public class FriendsTests
         using var play = new Play();
         foreach (var (name, score) in new[] { ("alice", 120), ("bob", 400), ("carol", 0), ("eve", 2000) })
         {
-            play.Api("signup", "username=" + name + "&password=secret&email=" + name + "@example.com");
-            play.Server.Storage.Users.Single(u => u.username == name).score = score;
+            play.SignUp(name);
+            play.User(name).score = score;
         }
-        play.Api("friendrequest", "from=bob&to=alice");
-        play.Api("friendrequestreply", "from=bob&to=alice&value=accept");
-        play.Api("friendrequest", "from=carol&to=alice");
-        play.Api("friendrequestreply", "from=carol&to=alice&value=accept");
+        BefriendAlice(play, "bob");
+        BefriendAlice(play, "carol");
         play.Restart("alice");
         play.Run("click ToolBoxButton", "wait 1", "click Leaderboard");
         var gui = play.Screen();

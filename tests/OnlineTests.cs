@@ -1,12 +1,10 @@
 using System.Collections;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
 // Jobs 6 to 8: the lobby, the room and the online game, against a second Photon client.
 public class OnlineTests
 {
-    static string Popup() => UIPopup.Popup.active ? UIPopup.Popup._Message : null;
     static GameInstance Client => NetworkForntEnd._NetworkForntEnd.GameInstance;
 
     static Play Lobby(string name = "alice")
@@ -39,7 +37,7 @@ public class OnlineTests
         Other.Connect(play, "bob").CreateRoom("Fun");
         play.Run("wait 0.1");
         CreateRoom(play, "Fun");
-        Assert.Equal("A room with that name exists.", Popup());
+        Assert.Equal("A room with that name exists.", Play.Popup());
         Assert.Equal(GUIWindow.LobbyWindow, GUIManager.guiManager._GUIWindow);
     }
 
@@ -50,7 +48,7 @@ public class OnlineTests
         var bob = Other.Connect(play, "bob");
         bob.CreateRoom("Secret", "pw");
         play.Run("wait 0.1", "press Secret", "press popupTextbox", "type bad", "press popupJoin");
-        Assert.Equal("Wrong password.", Popup());
+        Assert.Equal("Wrong password.", Play.Popup());
         Assert.Null(Client.CurrentRoom);
 
         play.Run("press OK", "press Secret", "press popupTextbox", "type pw", "press popupJoin");
@@ -110,8 +108,8 @@ public class OnlineTests
         {
             Assert.True(Play.Find("add2").activeSelf);
             play.Run("click add2");
-            Assert.Equal("Friend request sent.", Popup());
-            Assert.Contains("alice", play.Server.Storage.Users.Single(u => u.username == "bob").requests);
+            Assert.Equal("Friend request sent.", Play.Popup());
+            Assert.Contains("alice", play.User("bob").requests);
         }
     }
 
@@ -205,7 +203,7 @@ public class OnlineTests
             Assert.Equal(GUIWindow.ResultWindow, GUIManager.guiManager._GUIWindow);
             Assert.Contains("ResultWindow/Result=win", play.Screen());
             Assert.Contains("ResultMoney: 10", play.Screen());
-            var alice = play.Server.Storage.Users.Single(u => u.username == "alice");
+            var alice = play.User("alice");
             Assert.Equal((510, 25), (alice.money, alice.score));
             Assert.Equal(510, PlayerPrefs.GetInt("money"));
 
@@ -224,7 +222,7 @@ public class OnlineTests
             play.Run("click LeaveRoom", "wait 1");
             Assert.Equal(GUIWindow.LobbyWindow, GUIManager.guiManager._GUIWindow);
             Assert.Equal(ExitGames.Client.Photon.LoadBalancing.ClientState.JoinedLobby, Client.State);
-            Assert.Null(Popup());
+            Assert.Null(Play.Popup());
         }
     }
 }

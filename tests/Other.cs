@@ -12,7 +12,7 @@ public class Other : GameInstance
 
     public static Other Connect(Play play, string name, string password = "secret")
     {
-        play.Api("signup", "username=" + name + "&password=" + password + "&email=" + name + "@example.com");
+        play.SignUp(name, password);
         var other = new Other { MasterServerAddress = play.Server.Url, UserId = name };
         other.LocalPlayer.SetCustomProperties(new Hashtable { ["PlayerName"] = name, ["Point"] = 0, ["Character"] = 0, ["Token"] = 4, ["PlayerState"] = "1" });
         other.Connect();

@@ -60,6 +60,15 @@ public sealed class Play : IDisposable
         return Server.Storage.Handle(name, form);
     }
 
+    /// <summary>An account made straight on the server, with the email name@example.com.</summary>
+    public void SignUp(string name, string password = "secret") =>
+        Api("signup", "username=" + name + "&password=" + password + "&email=" + name + "@example.com");
+
+    public StandIn.User User(string name) => System.Linq.Enumerable.Single(Server.Storage.Users, u => u.username == name);
+
+    /// <summary>The open popup's message, or null.</summary>
+    public static string Popup() => UIPopup.Popup.active ? UIPopup.Popup._Message : null;
+
     /// <summary>Saves an account as a logged-in player would have it, then starts the scene again.</summary>
     public void Restart(string name = null)
     {
@@ -84,11 +93,11 @@ public sealed class Play : IDisposable
     }
 
     /// <summary>Signs up from the main window through the registration form.</summary>
-    public void Register(string name, string password = "secret")
+    public void Register(string name, string password = "secret", string email = null, string confirm = null)
     {
         Run("click Play", "press MultiPlayer", "click RWRegister", "wait 0.5",
-            "click email", "type " + name + "@example.com", "click username", "type " + name,
-            "click password", "type " + password, "click confrimPassword", "type " + password, "click RWSubmit");
+            "click email", "type " + (email ?? name + "@example.com"), "click username", "type " + name,
+            "click password", "type " + password, "click confrimPassword", "type " + (confirm ?? password), "click RWSubmit");
     }
 
     public void Dispose()

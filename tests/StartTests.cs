@@ -9,7 +9,7 @@ public class StartTests
     public void StartSavesDefaultsAsksForTheBoardAndConnectsToTheLobby()
     {
         using var play = new Play();
-        play.Api("signup", "username=alice&password=secret&email=a@example.com");
+        play.SignUp("alice");
         play.Restart("alice");
 
         Assert.Equal(GUIWindow.MainWindow, GUIManager.guiManager._GUIWindow);
