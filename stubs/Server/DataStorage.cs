@@ -40,6 +40,8 @@ namespace StandIn
             ["getrequests"] = new[] { "username" },
             ["getfriends"] = new[] { "username" },
         };
+        // The calls that only read: the users file is written after any other.
+        static readonly HashSet<string> reads = new HashSet<string> { "login", "version", "resetemail", "board", "getfriendsboard", "getrequests", "getfriends" };
 
         readonly string file, appKey, gameKey;
         public readonly List<User> Users;
@@ -71,7 +73,7 @@ namespace StandIn
             if (form["gameKEY"] != gameKey) return "bye";
             if (fields.Any(f => form[f] == null)) return "error";
             string answer = Answer(name, form);
-            Save();
+            if (!reads.Contains(name)) Save();
             return answer;
         }
 
