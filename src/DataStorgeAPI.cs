@@ -45,6 +45,8 @@ public class DataStorgeApi : MonoBehaviour
 			error = "gameKEY IS invalid ";
 		} else if (_www.data == "false") {
 			error = "gameData for the given user is not available";
+		} else if (_www.text.Split (',').Length < 4) {
+			error = "NO ANSWER " + _www.error;
 		} else {
 
 			UIPopup.Popup.ShowPopup (PopType.Warning,_www.text);
@@ -74,7 +76,6 @@ public class DataStorgeApi : MonoBehaviour
 
 	public IEnumerator FacebookConnect (string json, string username)
 	{
-		json = textTest;
 
 		WWWForm data = new WWWForm ();
 		data.AddField ("APP_key", Config.authenticationDataStorage);
@@ -182,6 +183,8 @@ public class DataStorgeApi : MonoBehaviour
 			} else if (_www.data == "false") {
 				UIPopup.Popup.ShowPopup(PopType.Warning,Language.language.GetText("ErrorSignupError"));
 				
+			} else if (_www.text.Split (',').Length < 3) {
+				error = "NO ANSWER " + _www.error;
 			} else {
 
 
@@ -236,6 +239,8 @@ public class DataStorgeApi : MonoBehaviour
 		} else if (_www.data == "false") {
 			UIPopup.Popup.ShowPopup(PopType.Warning,Language.language.GetText("ErrorLoginError"));
 			error = "gameData for the given user is not available";
+		} else if (_www.text.Split (',').Length < 3) {
+			error = "NO ANSWER " + _www.error;
 		} else {
 
 			string[] authantaction = _www.text.Split (',');
@@ -292,6 +297,8 @@ public class DataStorgeApi : MonoBehaviour
 			error = "gameKEY IS invalid ";
 		} else if (_www.data == "false") {
 			error = "gameData for the given user is not available";
+		} else if (_www.text.Split (',').Length < 2) {
+			error = "NO ANSWER " + _www.error;
 		} else {
 			string [] authotaction = _www.text.Split(',');
 			PlayerPrefs.SetInt ("money", System.Convert.ToInt32 (authotaction [0]));
@@ -398,7 +405,7 @@ public class DataStorgeApi : MonoBehaviour
 
 			Debug.Log(_www.text);
 			string[] ply = _www.data.Split (',');
-			for (int i = 0; i < ply.Length; i+=3) {
+			for (int i = 0; i + 2 < ply.Length; i+=3) {
 				Leaderboard tmp = new Leaderboard();
 				tmp.Name = ply[i];
 				tmp.Money = ply[i+1];
@@ -434,7 +441,7 @@ public class DataStorgeApi : MonoBehaviour
 		} else {
 				
 			string[] ply = _www.data.Split (',');
-			for (int i = 0; i < ply.Length; i+=3) {
+			for (int i = 0; i + 2 < ply.Length; i+=3) {
 				Leaderboard tmp = new Leaderboard();
 				tmp.Name = ply[i];
 				tmp.Money = ply[i+1];
@@ -478,6 +485,8 @@ public class DataStorgeApi : MonoBehaviour
 			error = "gameKEY IS invalid ";
 		} else if (_www.data == "false") {
 			error = "gameData for the given user is not available";
+		} else if (_www.error != null) {
+			error = "NO ANSWER " + _www.error;
 		} else {
 			
 			PlayerPrefs.SetInt ("money", System.Convert.ToInt32 (_www.data));
@@ -515,6 +524,8 @@ public class DataStorgeApi : MonoBehaviour
 			error = "gameKEY IS invalid ";
 		} else if (_www.data == "false") {
 			error = "gameData for the given user is not available";
+		} else if (_www.error != null) {
+			error = "NO ANSWER " + _www.error;
 		} else {
 			
 			PlayerPrefs.SetInt ("money", System.Convert.ToInt32 (_www.data));
@@ -562,6 +573,8 @@ public class DataStorgeApi : MonoBehaviour
 				UIPopup.Popup.ShowPopup (PopType.Warning, Language.language.GetText ("AlreadySent"));
 			} else if (_www.data == "alreadyfriends") {	
 				UIPopup.Popup.ShowPopup (PopType.Warning, Language.language.GetText ("AlreadyFriends"));
+			} else if (_www.error != null) {
+				error = "NO ANSWER " + _www.error;
 			} else {	
 				UIPopup.Popup.ShowPopup (PopType.Warning, Language.language.GetText ("RequestSent"));
 			}
@@ -679,6 +692,8 @@ public class DataStorgeApi : MonoBehaviour
 			error = "gameData for the given user is not available";
 		} else if (_www.data == "no") {	
 			error = "IF No request record is for the given username";
+		} else if (_www.error != null) {
+			error = "NO ANSWER " + _www.error;
 		} else {
 			string [] str = _www.data.Split(',');
 			Config._Friends.Clear();

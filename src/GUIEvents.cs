@@ -437,9 +437,9 @@ public class GUIEvents : MonoBehaviour
 		if (NetworkForntEnd._NetworkForntEnd.GameInstance.State == ExitGames.Client.Photon.LoadBalancing.ClientState.Joined)
 		{
 			NetworkForntEnd._NetworkForntEnd.GameInstance.OpLeaveRoom();
-			// Each retry runs 1s later and re-queues LeaveRoom once per second while still Joined;
-			// the else branch cancels every pending repeat once the client has left.
-			InvokeRepeating("LeaveRoom", 1.0f, 1.0f);
+			// Each retry runs 1s later and queues one more LeaveRoom while still Joined, so leaving
+			// is sent once a second; the else branch cancels a pending retry once the client has left.
+			Invoke("LeaveRoom", 1.0f);
 		}
 		else
 		{

@@ -23,6 +23,7 @@ public class InRoom : MonoBehaviour {
 
     List<int> tokensList = new List<int>();
     List<int> chacactersList = new List<int>();
+    string name1, name2;
     public UIButton startGame;
     /// <summary>
     /// The lists are appended to on every enable and never cleared, so repeated enables leave
@@ -83,9 +84,9 @@ public class InRoom : MonoBehaviour {
             localToken = Convert.ToInt32(NetworkForntEnd._NetworkForntEnd.GameInstance.LocalPlayer.AllProperties[PlayerKeys.Token.ToString()].ToString());
         }
 
-        // If the opponent holds the same token, the local player moves on to the next free token,
-        // so the two players never keep matching tokens.
-        if (!CheckToken(localToken))
+        // If the opponent holds the same token, the player who is not the master client moves on
+        // to the next free token, so the two players never keep matching tokens.
+        if (!CheckToken(localToken) && !NetworkForntEnd._NetworkForntEnd.GameInstance.LocalPlayer.IsMasterClient)
         {
             UpdateNetworkToken();
         }
@@ -143,7 +144,8 @@ public class InRoom : MonoBehaviour {
                 player1Token.buttonDisable = SpriteAt(tokens, token);
                 player1Token.buttonLocked = SpriteAt(tokens, token);
                 player1Token.GetComponent<SpriteRenderer>().sprite = SpriteAt(tokens, token);
-                username1.text = Arabic.Parse(p.AllProperties[PlayerKeys.PlayerName.ToString()].ToString());
+                name1 = p.AllProperties[PlayerKeys.PlayerName.ToString()].ToString();
+                username1.text = Arabic.Parse(name1);
                 // State values are 1-based on the network, so state 1 maps to state[0]; an
                 // out-of-range value yields a null sprite through SpriteAt.
                 player1State.sprite = SpriteAt(state, Convert.ToInt32(p.AllProperties[PlayerKeys.PlayerState.ToString()].ToString()) - 1);
@@ -179,7 +181,8 @@ public class InRoom : MonoBehaviour {
                 player2Token.buttonDisable = SpriteAt(tokens, token);
                 player2Token.buttonLocked = SpriteAt(tokens, token);
                 player2Token.GetComponent<SpriteRenderer>().sprite = SpriteAt(tokens, token);
-                username2.text = Arabic.Parse(p.AllProperties[PlayerKeys.PlayerName.ToString()].ToString());
+                name2 = p.AllProperties[PlayerKeys.PlayerName.ToString()].ToString();
+                username2.text = Arabic.Parse(name2);
                 player2State.sprite = SpriteAt(state, Convert.ToInt32(p.AllProperties[PlayerKeys.PlayerState.ToString()].ToString()) - 1);
                 player2State.enabled = true;
 
@@ -354,15 +357,14 @@ public class InRoom : MonoBehaviour {
     void AddFriend1()
     {
         Debug.Log("ASdasdasd2");
-        // The request goes out with the displayed name, and that name has already been through
-        // Arabic.Parse.
-        DataStorgeApi._DataStorgeApi.StartCoroutine(DataStorgeApi._DataStorgeApi.FriendRequest(PlayerPrefs.GetString("username"), username1.text));
+        // The request goes out with the player's account name, not the shaped text shown.
+        DataStorgeApi._DataStorgeApi.StartCoroutine(DataStorgeApi._DataStorgeApi.FriendRequest(PlayerPrefs.GetString("username"), name1));
     }
 
     void AddFriend2()
     {
         Debug.Log("ASdasdasd1");
-        DataStorgeApi._DataStorgeApi.StartCoroutine(DataStorgeApi._DataStorgeApi.FriendRequest(PlayerPrefs.GetString("username"), username2.text));
+        DataStorgeApi._DataStorgeApi.StartCoroutine(DataStorgeApi._DataStorgeApi.FriendRequest(PlayerPrefs.GetString("username"), name2));
     }
 
     /// <summary>

@@ -273,6 +273,7 @@ public class UIPopup : MonoBehaviour
             if (GUI.Button(rejectButtonRect.rect, "", "popupReject"))
             {
                 ScaleUpButton(rejectButtonRect, rejectButtonOriginal);
+                active = false;
             }
         }
     }
@@ -372,9 +373,9 @@ public class UIPopup : MonoBehaviour
 
                     string[] roomPropsInLobby = { RoomKeys.RoomRank.ToString(), RoomKeys.RoomLevel.ToString(), RoomKeys.LevelName.ToString(), RoomKeys.LevelPic.ToString(), RoomKeys.GameType.ToString(), RoomKeys.GameVerision.ToString(), RoomKeys.RoomPassword.ToString() };
                     NetworkForntEnd._NetworkForntEnd.GameInstance.OpCreateRoom(roomName, true, true, 3, tmpCostomRoomProperties, roomPropsInLobby);
+                    active = false;
                     Popup.ShowPopup(PopType.Loading, Language.language.GetText("JoindRoom"), "JoindRoom");
                     GUIManager.guiManager._GUIWindow = GUIWindow.InroomWindow;
-                    active = false;
                 }
                 break;          
             case "JoinRoom":

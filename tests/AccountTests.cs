@@ -42,7 +42,7 @@ public class AccountTests
     }
 
     [Fact]
-    public void LogInWarnsOnAWrongPasswordThenEntersTheLobby()
+    public void LogInWarnsOnAWrongPasswordWaitsOnNoAnswerThenEntersTheLobby()
     {
         using var play = new Play();
         play.SignUp("alice");
@@ -50,7 +50,14 @@ public class AccountTests
         Assert.Equal("Wrong username or password.", Play.Popup());
         Assert.Equal("", PlayerPrefs.GetString("username"));
 
+        // No server answers: the form stays, and nothing throws.
+        Config.urlDataStorage = "http://127.0.0.1:1/";
         play.Run("press OK", "click password", "type secret", "click RWSubmit");
+        Assert.Equal(GUIWindow.RegistrationWindow, GUIManager.guiManager._GUIWindow);
+        Assert.Equal("", PlayerPrefs.GetString("username"));
+
+        Config.urlDataStorage = play.Server.Url;
+        play.Run("click RWSubmit");
         Assert.Equal(GUIWindow.LobbyWindow, GUIManager.guiManager._GUIWindow);
         Assert.Equal("alice", PlayerPrefs.GetString("username"));
         Assert.Equal("alice", NetworkForntEnd._NetworkForntEnd.GameInstance.UserId);

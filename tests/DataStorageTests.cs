@@ -52,8 +52,7 @@ public class DataStorageTests
     public void FacebookConnectLinksTheAccount()
     {
         using var play = Alice();
-        DataStorgeApi._DataStorgeApi.textTest = "{\"id\":\"77\",\"name\":\"Alice\"}";
-        Call(play, DataStorgeApi._DataStorgeApi.FacebookConnect("", "alice"));
+        Call(play, DataStorgeApi._DataStorgeApi.FacebookConnect("{\"id\":\"77\",\"name\":\"Alice\"}", "alice"));
         Assert.Equal("77", play.Server.Storage.Users[0].facebookId);
     }
 

@@ -65,11 +65,11 @@ public class OnlineTests
         Assert.Equal("pw", Other.Connect(play, "bob").RoomInfoList["Mine"].CustomProperties["RoomPassword"]);
     }
 
-    static (Play, Other) Room()
+    static (Play, Other) Room(string other = "bob")
     {
         var play = Lobby();
         CreateRoom(play, "Fun");
-        var bob = Other.Connect(play, "bob");
+        var bob = Other.Connect(play, other);
         bob.OpJoinRoom("Fun");
         play.Run("wait 0.1");
         return (play, bob);
@@ -101,15 +101,37 @@ public class OnlineTests
     }
 
     [Fact]
-    public void AddTheOtherPlayerAsAFriend()
+    public void TheSameTokenMovesOnOnlyForThePlayerWhoJoined()
     {
-        var (play, bob) = Room();
+        using var play = Lobby();
+        CreateRoom(play, "Fun");
+        var bob = Other.Connect(play, "bob");
+        bob.LocalPlayer.SetCustomProperties(new Hashtable { ["Token"] = 1 });
+        bob.OpJoinRoom("Fun");
+        play.Run("wait 0.5");
+        Assert.Equal(1, Client.LocalPlayer.CustomProperties["Token"]);
+
+        // In carol's room alice joins second, so she is the one to move on.
+        play.Run("click LeaveRoom", "wait 1");
+        var carol = Other.Connect(play, "carol");
+        carol.LocalPlayer.SetCustomProperties(new Hashtable { ["Token"] = 1 });
+        carol.CreateRoom("Carol's");
+        play.Run("wait 0.1", "press Carol's", "press popupJoin", "wait 0.5");
+        Assert.Equal("Carol's", Client.CurrentRoom.Name);
+        Assert.NotEqual(1, Client.LocalPlayer.CustomProperties["Token"]);
+    }
+
+    [Fact]
+    public void AddTheOtherPlayerAsAFriendByAccountName()
+    {
+        // The name is shown shaped, but the request names the account.
+        var (play, bob) = Room("سامي");
         using (play)
         {
             Assert.True(Play.Find("add2").activeSelf);
             play.Run("click add2");
             Assert.Equal("Friend request sent.", Play.Popup());
-            Assert.Contains("alice", play.User("bob").requests);
+            Assert.Contains("alice", play.User("سامي").requests);
         }
     }
 
@@ -223,6 +245,22 @@ public class OnlineTests
             Assert.Equal(GUIWindow.LobbyWindow, GUIManager.guiManager._GUIWindow);
             Assert.Equal(ExitGames.Client.Photon.LoadBalancing.ClientState.JoinedLobby, Client.State);
             Assert.Null(Play.Popup());
+        }
+    }
+
+    [Fact]
+    public void LeaveIsSentAgainOnceASecondUntilItIsAnswered()
+    {
+        var (play, bob) = Room();
+        using (play)
+        {
+            Client.MasterServerAddress = "http://127.0.0.1:1/";
+            play.Run("click LeaveRoom", "wait 4.5");
+            Assert.Equal(5, Debug.errors.RemoveAll(e => e.StartsWith("Photon leave")));
+            Client.MasterServerAddress = play.Server.Url;
+            play.Run("wait 1");
+            Assert.Equal(ExitGames.Client.Photon.LoadBalancing.ClientState.JoinedLobby, Client.State);
+            Debug.errors.RemoveAll(e => e.StartsWith("Photon service"));
         }
     }
 }

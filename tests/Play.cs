@@ -104,8 +104,7 @@ public sealed class Play : IDisposable
     {
         NetworkForntEnd._NetworkForntEnd?.GameInstance?.Disconnect();
         if (ownServer) Server.Stop();
-        // Nothing the game ran threw, but Board before any login: the server answers "false" for
-        // no user, which Board reads as a list.
-        Assert.DoesNotContain(Debug.errors, e => !e.Contains("DataStorgeApi.Board()"));
+        // Nothing the game ran threw.
+        Assert.Empty(Debug.errors);
     }
 }
