@@ -169,9 +169,9 @@ public class AnimationControll : MonoBehaviour {
     public void SetSkin()
     {
         string skin = PlayerPrefs.GetString("Skin");
-        // The literal string "null" marks an unset item. A missing key reads as an empty string,
-        // which is passed on unchanged as the skin name.
-        if (skin == "null")
+        // The literal string "null" marks an unset item, and so does the empty string a missing
+        // key reads as.
+        if (skin == "null" || skin == string.Empty)
         {
             skin = "def";
         }
@@ -183,7 +183,7 @@ public class AnimationControll : MonoBehaviour {
     {
         string item = PlayerPrefs.GetString("Larmitems");
         
-        if (item == "null")
+        if (item == "null" || item == string.Empty)
         {
             // The default arm item is only for character 3; every other character gets an empty
             // slot.
@@ -206,7 +206,7 @@ public class AnimationControll : MonoBehaviour {
     public void SetShoz()
     {
         string shoz = PlayerPrefs.GetString("shoz");
-        if (shoz == "null")
+        if (shoz == "null" || shoz == string.Empty)
         {
             // Character 0 has no default shoes, so both shoe slots are cleared.
             if (myChacacter != 0)
@@ -229,7 +229,7 @@ public class AnimationControll : MonoBehaviour {
     public void SetGlass()
     {
         string glass = PlayerPrefs.GetString("glass");
-        if (glass == "null")
+        if (glass == "null" || glass == string.Empty)
         {
             mainChacacter.skeleton.SetAttachment("glass", null);
         }
@@ -241,7 +241,7 @@ public class AnimationControll : MonoBehaviour {
     public void SetWatsh()
     {
         string watsh = PlayerPrefs.GetString("watsh");
-        if (watsh == "null")
+        if (watsh == "null" || watsh == string.Empty)
         {
             mainChacacter.skeleton.SetAttachment("watsh", null);
         }

@@ -141,7 +141,7 @@ public class ArabicReader  {
                 r = 'Ä';
                 break;
             case 'ت':
-                r = ';';
+                r = '@';
                 break;
             case 'ث':
                 r = 'D';

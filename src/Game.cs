@@ -202,7 +202,7 @@ public class Game : MonoBehaviour {
 			isWin = true;
 			Invoke("FinishGame",2f);
 		} 
-		else 
+		else if (!isWin)
 		{
 			bool isFinish = true;
 
@@ -738,7 +738,7 @@ public class Game : MonoBehaviour {
 					{
 						score=value;
 					}
-					if(score<least)
+					if(score>least)
 					{
 						least=score;
 					}

@@ -11,6 +11,6 @@ public class MoveUp : MonoBehaviour {
     void Update()
     {
         // Rises at one unit per second along its own up axis.
-        transform.Translate(transform.up * Time.deltaTime * 1);
+        transform.Translate(Vector3.up * Time.deltaTime * 1);
     }
 }

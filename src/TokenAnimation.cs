@@ -18,8 +18,8 @@ public class TokenAnimation : MonoBehaviour {
         token.timeScale = 1;
         token.loop = true;
         token.animationName = "Happy";
-        // Invoke runs Blink once after 3 seconds. Every call to Blink starts one more
-        // InvokeRepeating, so calling Happy again stacks extra 3-second repeats.
+        // Invoke runs Blink once after 3 seconds. Blink restarts the 3-second repeat, so calling
+        // Happy again leaves one repeat running.
         Invoke("Blink", 3f);
     }
 
@@ -28,6 +28,7 @@ public class TokenAnimation : MonoBehaviour {
         token.timeScale = 1;
         token.loop = true;
         token.animationName = "Blink";
+        CancelInvoke("PlayAnimation");
         InvokeRepeating("PlayAnimation", 3f,3f);
     }
 

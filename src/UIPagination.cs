@@ -14,9 +14,9 @@ public class UIPagination : MonoBehaviour
 
     void Start()
     {
-        // Integer division: 35 levels at 10 per page gives 3 pages, so a partial last page is not
-        // counted. Fewer than 10 levels is raised to one page.
-        pagesCount = LevelManager.levelManager.levelNumber / levelsPerPageCount;
+        // Rounded up: 35 levels at 10 per page gives 4 pages, the last one partial. No levels at
+        // all is raised to one page.
+        pagesCount = (LevelManager.levelManager.levelNumber + levelsPerPageCount - 1) / levelsPerPageCount;
 
         if (pagesCount == 0)
         {
@@ -72,8 +72,9 @@ public class UIPagination : MonoBehaviour
 
         for (int i = 0; i < levels.Length; i++)
         {
-            // Level numbers start at 1 and use a fixed 10 per page. Page 2, slot 0 is level 21.
-            levels[i].SetLevel(pageIndex * 10 + (i + 1), LevelManager.levelManager.GetLevelState(pageIndex * 10 + (i + 1)));
+            // Level numbers start at 1, levelsPerPageCount to a page. At 10 a page, page 2, slot 0
+            // is level 21.
+            levels[i].SetLevel(pageIndex * levelsPerPageCount + (i + 1), LevelManager.levelManager.GetLevelState(pageIndex * levelsPerPageCount + (i + 1)));
         }
     }
 
@@ -131,7 +132,7 @@ public class UIPagination : MonoBehaviour
 
         for (int i = 0; i < levels.Length; i++)
         {
-            levels[i].Level = pageIndex * 10 + (i + 1);
+            levels[i].Level = pageIndex * levelsPerPageCount + (i + 1);
             levels[i].SetLevel();
         }
     }

@@ -45,7 +45,7 @@ public abstract class UIScrolling : MonoBehaviour
 
                 float t = (Time.time - timeTouchPhaseEnded) / inertiaDuration;
 				
-				if( scrollPosition.y <= 0 ||  scrollPosition.y >= (numRows * rowSize.y)-listSize.y)
+				if( (scrollPosition.y <= 0 && scrollVelocity < 0) ||  (scrollPosition.y >= (numRows * rowSize.y)-listSize.y && scrollVelocity > 0))
 				{
                     scrollVelocity = -scrollVelocity;
 				}
@@ -101,7 +101,7 @@ public abstract class UIScrolling : MonoBehaviour
 	{
 		GUI.skin = optionsSkin;
         GUI.matrix = Matrix4x4.Scale(new Vector3(Screen.width / 1024.0f, Screen.height / 768.0f, 1.0f));
-		windowRect = new Rect (windowMargin.x, windowMargin.y, Screen.width - (2 * windowMargin.x), Screen.height - (2 * windowMargin.y));
+		windowRect = rectWindowScrollView;
 		listSize = new Vector2 (windowRect.width - (2 * listMargin.x), windowRect.height - (2 * listMargin.y));
 		DoWindow ();
 	}
@@ -132,20 +132,21 @@ public abstract class UIScrolling : MonoBehaviour
 	
 	private int TouchToRowIndex (Vector2 touchPos)
 	{
-		float adjustedYPos = Screen.height - touchPos.y;
+		float adjustedYPos = (Screen.height - touchPos.y) * 768.0f / Screen.height;
 		adjustedYPos += scrollPosition.y;
-		adjustedYPos -= windowMargin.y;
+		adjustedYPos -= windowRect.y;
 		adjustedYPos -= listMargin.y;
 		
 		int rowIndex = (int) (adjustedYPos / rowSize.y);
-		rowIndex = Mathf.Min (rowIndex, numRows);
+		rowIndex = Mathf.Min (rowIndex, numRows - 1);
 		
 		return rowIndex;		
 	}
 	
 	private bool IsTouchInsideList (Vector2 touchPos)
 	{		
-		Vector2 adjustedTouchPos = new Vector2 (touchPos.x, Screen.height - touchPos.y);
+		// The touch in the GUI's 1024 x 768 units, which the list is drawn in.
+		Vector2 adjustedTouchPos = new Vector2 (touchPos.x * 1024.0f / Screen.width, (Screen.height - touchPos.y) * 768.0f / Screen.height);
 		
 		Rect listRect = new Rect (listMargin.x + windowRect.x, listMargin.y + windowRect.y, listSize.x, listSize.y);
 		return listRect.Contains (adjustedTouchPos);

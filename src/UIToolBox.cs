@@ -43,10 +43,12 @@ public class UIToolBox : MonoBehaviour {
 
 	public void ShowToolBox(){
 		isShow = true;
+		CancelInvoke("AnimateDown");
 		InvokeRepeating("AnimateUp",0,0.0001f);
 	}
 	public void HideToolBox(){
 		isShow = false;
+		CancelInvoke("AnimateUp");
 		InvokeRepeating("AnimateDown",0,0.0001f);
 	}
 	public void AnimateUp(){
@@ -74,10 +76,12 @@ public class UIToolBox : MonoBehaviour {
 		}
 	}
 	void AnimateDown(){
+		// The last button shown is hidden, so buttons 0 to buttonIndex stay the ones shown, as
+		// AnimateUp counts them.
 		if(toolBoxBase.localScale.y < (buttonIndex+1)*CountButton){
-			buttonIndex--;
 			if(buttonIndex >= 0 && buttonIndex < Buttons.Length)
 				Buttons[buttonIndex].SetActive(false);
+			buttonIndex--;
 		}
 		// Below a scale of 1 the panel snaps back to its closed positions, whatever the per-step
 		// moves added up to.

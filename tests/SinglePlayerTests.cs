@@ -45,6 +45,38 @@ public class SinglePlayerTests
         Assert.Equal(GUIWindow.MainWindow, GUIManager.guiManager._GUIWindow);
     }
 
+    /// <summary>Puts pieces on the board, each column's given from the bottom up.</summary>
+    static void Board(params string[] columns)
+    {
+        for (int c = 0; c < 7; c++)
+        {
+            for (int r = 0; r < columns[c].Length; r++) Game.matrix[c, r] = columns[c][r];
+            Game._Game._Token[c].row = columns[c].Length;
+        }
+    }
+
+    [Fact]
+    public void ComputerAnswerThatWinsWhateverThePlayerDoes()
+    {
+        using var play = Start();
+        Board("RR", "BB", "RRB", "RBB", "B", "R", "");
+        play.Run("drop 6");
+        // B in column 0 makes four on the third row in column 1, and more after a block there.
+        Assert.Equal('B', Game.matrix[0, 2]);
+        play.Run("drop 1");
+        Assert.Equal('B', Game.GetWinner());
+    }
+
+    [Fact]
+    public void WinWithTheLastEmptyCellIsNoDraw()
+    {
+        using var play = Start();
+        Board("RBBBRB", "BRRRBB", "RRBRRB", "RRBRRR", "BBRBBB", "RBRBBR", "BBRR");
+        play.Run("drop 6", "wait 2");
+        Assert.Equal(GUIWindow.ResultWindow, GUIManager.guiManager._GUIWindow);
+        Assert.Contains("ResultWindow/Result=lose", play.Screen());
+    }
+
     [Fact]
     public void FullColumnTakesNothingAndGivesTheTurnBack()
     {

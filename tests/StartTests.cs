@@ -77,14 +77,19 @@ public class StartTests
         Assert.All(toolBox.Buttons, b => Assert.False(b.activeSelf));
         Assert.Equal(1f, toolBox.toolBoxBase.localScale.y);
 
-        play.Run("click ToolBoxButton", "wait 1", "click Shop");
+        // Pressed again while it folds, it opens all the way.
+        play.Run("click ToolBoxButton", "wait 1", "key S", "key S", "wait 1");
+        Assert.True(toolBox.isShow);
+        Assert.Equal(9f, toolBox.toolBoxBase.localScale.y);
+        play.Run("click Shop");
         Assert.Equal(GUIWindow.ShopWindow, GUIManager.guiManager._GUIWindow);
     }
 
     [Fact]
-    public void LevelPagesMoveLeftAndRight()
+    public void LevelPagesMoveLeftAndRightToAPartialLastPage()
     {
         using var play = new Play();
+        GUIManager.guiManager.LevelSelectionWindow.transform.FindChild("LevelManager").GetComponent<LevelManager>().levelNumber = 35;
         play.Run("click ToolBoxButton", "wait 1", "click Levels");
         var first = Play.Find("Level1").GetComponent<UILevel>().uiNumbers;
         Assert.Equal(1, first._Number);
@@ -98,5 +103,10 @@ public class StartTests
         play.Run("click Left");
         Assert.Equal(1, first._Number);
         Assert.Contains("LevelSelection/Left=Left disabled", play.Screen());
+
+        // 35 levels make four pages, the last holding 31 to 35.
+        play.Run("click Right", "click Right", "click Right");
+        Assert.Equal(31, first._Number);
+        Assert.Contains("LevelSelection/Right=Right disabled", play.Screen());
     }
 }

@@ -15,6 +15,9 @@ public class TextTests
         Assert.Equal(new ArabicReader().ArabicToSymbolConvertor(Arabic), shown.text);
         Assert.NotEqual(Arabic, shown.text);
         Assert.Equal(Arabic, Play.Find("username").GetComponent<UITextbox>()._Text);
+        // A letter standing alone takes its own isolated glyph.
+        play.Run("click username", "type ت");
+        Assert.Equal("@", shown.text);
     }
 
     [Fact]
