@@ -65,11 +65,12 @@ public class OnlineTests
         Assert.Equal("pw", Other.Connect(play, "bob").RoomInfoList["Mine"].CustomProperties["RoomPassword"]);
     }
 
-    static (Play, Other) Room(string other = "bob")
+    static (Play, Other) Room(string other = "bob", int token = 4)
     {
         var play = Lobby();
         CreateRoom(play, "Fun");
         var bob = Other.Connect(play, other);
+        bob.LocalPlayer.SetCustomProperties(new Hashtable { ["Token"] = token });
         bob.OpJoinRoom("Fun");
         play.Run("wait 0.1");
         return (play, bob);
@@ -103,22 +104,21 @@ public class OnlineTests
     [Fact]
     public void TheSameTokenMovesOnOnlyForThePlayerWhoJoined()
     {
-        using var play = Lobby();
-        CreateRoom(play, "Fun");
-        var bob = Other.Connect(play, "bob");
-        bob.LocalPlayer.SetCustomProperties(new Hashtable { ["Token"] = 1 });
-        bob.OpJoinRoom("Fun");
-        play.Run("wait 0.5");
-        Assert.Equal(1, Client.LocalPlayer.CustomProperties["Token"]);
+        var (play, bob) = Room(token: 1);
+        using (play)
+        {
+            play.Run("wait 0.5");
+            Assert.Equal(1, Client.LocalPlayer.CustomProperties["Token"]);
 
-        // In carol's room alice joins second, so she is the one to move on.
-        play.Run("click LeaveRoom", "wait 1");
-        var carol = Other.Connect(play, "carol");
-        carol.LocalPlayer.SetCustomProperties(new Hashtable { ["Token"] = 1 });
-        carol.CreateRoom("Carol's");
-        play.Run("wait 0.1", "press Carol's", "press popupJoin", "wait 0.5");
-        Assert.Equal("Carol's", Client.CurrentRoom.Name);
-        Assert.NotEqual(1, Client.LocalPlayer.CustomProperties["Token"]);
+            // In carol's room alice joins second, so she is the one to move on.
+            play.Run("click LeaveRoom", "wait 1");
+            var carol = Other.Connect(play, "carol");
+            carol.LocalPlayer.SetCustomProperties(new Hashtable { ["Token"] = 1 });
+            carol.CreateRoom("Carol's");
+            play.Run("wait 0.1", "press Carol's", "press popupJoin", "wait 0.5");
+            Assert.Equal("Carol's", Client.CurrentRoom.Name);
+            Assert.NotEqual(1, Client.LocalPlayer.CustomProperties["Token"]);
+        }
     }
 
     [Fact]
